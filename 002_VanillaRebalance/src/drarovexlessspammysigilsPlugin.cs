@@ -71,6 +71,18 @@ namespace VanillaRebalance
             return OneGoodEnervEconuduit;
         }
 
+        // --- Give Bone Lord's Horn the BoneHornNEW ability ---
+        private void ChangeBoneLordsHorn()
+        {
+            new CustomCard("BoneLordsHorn") { abilities = new List<Ability> { BoneHornNEW.ability } };
+        }
+
+        // --- Give Energy Conduit the EnergyConduitGood ability ---
+        private void ChangeEnergyConduit()
+        {
+            new CustomCard("EnergyConduit") { abilities = new List<Ability> { EnergyConduitGood.ability } };
+        }
+
         // --- Plugin Awake: register abilities and apply overrides ---
         private void Awake()
         {
