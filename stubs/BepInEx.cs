@@ -60,6 +60,5 @@ namespace BepInEx.Logging
 
 namespace BepInEx.Configuration
 {
-    // Nothing here is called; the type only lets the plug-ins' using compile.
     internal class Placeholder { }
 }

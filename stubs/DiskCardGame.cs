@@ -97,7 +97,6 @@ namespace DiskCardGame
         public bool OpponentCard;
         public List<AbilityBehaviour> Behaviours = new List<AbilityBehaviour>();
 
-        // The card gets a behaviour for each of its abilities that the API registered.
         public PlayableCard(CardInfo info)
         {
             foreach (NewAbility registered in NewAbility.abilities.FindAll(a => info.abilities.Contains(a.ability)))
@@ -146,6 +145,5 @@ namespace DiskCardGame
 
 namespace GBC
 {
-    // Nothing here is called; the type only lets the plug-ins' using compile.
     internal class Placeholder { }
 }
