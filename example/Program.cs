@@ -23,6 +23,7 @@ Console.WriteLine($"Bone Lord's Horn: energy {resources.PlayerEnergy}, bones {re
 
 PlayableCard conduit = new PlayableCard(CardLoader.AllData.Find(info => info.name == "EnergyConduit"));
 conduit.slot.WithinConduitCircuit = args.Length > 2 && args[2] == "circuit";
-plugin.StartCoroutine(((EnergyConduitGood)conduit.Behaviours[0]).OnActivatedAbility());
-plugin.StartCoroutine(((EnergyConduitGood)conduit.Behaviours[0]).OnActivatedAbility());
+EnergyConduitGood conduitAbility = (EnergyConduitGood)conduit.Behaviours[0];
+plugin.StartCoroutine(conduitAbility.OnActivatedAbility());
+plugin.StartCoroutine(conduitAbility.OnActivatedAbility());
 Console.WriteLine($"Energy Conduit twice: energy {resources.PlayerEnergy}");
