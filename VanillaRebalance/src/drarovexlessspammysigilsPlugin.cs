@@ -42,11 +42,11 @@ namespace VanillaRebalance
             // The rect covers the whole loaded texture, and the pivot is at its centre.
             Sprite pixelIcon = Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), new Vector2(0.5f, 0.5f), 100f);
             info.pixelIcon = pixelIcon;
-            NewAbility OnehornNEW = new NewAbility(info, typeof(BoneHornNEW), tex, null);
+            NewAbility newAbility = new NewAbility(info, typeof(BoneHornNEW), tex, null);
             // The static field has to be set before any card uses the behaviour, because the
             // Ability property returns it.
-            BoneHornNEW.ability = OnehornNEW.ability;
-            return OnehornNEW;
+            BoneHornNEW.ability = newAbility.ability;
+            return newAbility;
         }
 
 
@@ -66,9 +66,9 @@ namespace VanillaRebalance
             };
             Sprite pixelIcon = Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), new Vector2(0.5f, 0.5f), 100f);
             info.pixelIcon = pixelIcon;
-            NewAbility OneGoodEnervEconuduit = new NewAbility(info, typeof(EnergyConduitGood), tex, null);
-            EnergyConduitGood.ability = OneGoodEnervEconuduit.ability;
-            return OneGoodEnervEconuduit;
+            NewAbility newAbility = new NewAbility(info, typeof(EnergyConduitGood), tex, null);
+            EnergyConduitGood.ability = newAbility.ability;
+            return newAbility;
         }
 
         // --- Give Bone Lord's Horn the BoneHornNEW ability ---
