@@ -26,7 +26,7 @@ namespace OuroNerf
             // This yields the folder only while the file is named OuroNerf.dll; otherwise the full
             // path remains.
             Directory = this.Info.Location.Replace("OuroNerf.dll", "");
-            base.Logger.LogInfo((object)$"Loaded OuroNerf!");
+            base.Logger.LogInfo($"Loaded OuroNerf!");
             var harmony = new Harmony(PluginGuid);
             // Applies the nested OuroNerf class through its HarmonyPatch attribute.
             harmony.PatchAll();
@@ -38,10 +38,9 @@ namespace OuroNerf
             [HarmonyPostfix]
             public static void Postfix() 
             {
-                SaveFile saveData = SaveManager.SaveFile;
                 // Zeroing the saved death count at each encounter start keeps the serpent card
                 // from keeping strength gained in earlier battles.
-                saveData.ouroborosDeaths = 0;
+                SaveManager.SaveFile.ouroborosDeaths = 0;
             }
         }
     }

@@ -40,8 +40,7 @@ namespace VanillaRebalance
                 tex
             };
             // The rect covers the whole loaded texture, and the pivot is at its centre.
-            Sprite pixelIcon = Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), new Vector2(0.5f, 0.5f), 100f);
-            info.pixelIcon = pixelIcon;
+            info.pixelIcon = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f), 100f);
             NewAbility newAbility = new NewAbility(info, typeof(BoneHornNEW), tex, null);
             // The static field has to be set before any card uses the behaviour, because the
             // Ability property returns it.
@@ -64,8 +63,7 @@ namespace VanillaRebalance
             List<Texture> textures = new List<Texture> {
                 tex
             };
-            Sprite pixelIcon = Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), new Vector2(0.5f, 0.5f), 100f);
-            info.pixelIcon = pixelIcon;
+            info.pixelIcon = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f), 100f);
             NewAbility newAbility = new NewAbility(info, typeof(EnergyConduitGood), tex, null);
             EnergyConduitGood.ability = newAbility.ability;
             return newAbility;
